@@ -23,13 +23,14 @@ namespace FeeCollectionSystem.Tests
 	{
 		private Process server;
 
+		private string db = Path.Combine(Path.GetTempPath(), "fees-" + Guid.NewGuid() + ".db");
+
 		[DllImport("__Internal")]
 		private static extern int mono_runtime_set_main_args(int argc, string[] argv);
 
 		public ProgramFixture()
 		{
 			string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
-			string db = Path.Combine(Path.GetTempPath(), "fees-" + Guid.NewGuid() + ".db");
 			string port = new SqlConnectionStringBuilder(ConfigurationSettings.AppSettings["Constr"]).DataSource.Split(',')[1];
 			server = Process.Start(new ProcessStartInfo("dotnet", "\"" + root + "/stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll\" " + port + " \"" + db + "\" \"" + root + "/src/schema.sql\"") { UseShellExecute = false, RedirectStandardOutput = true });
 			if (server.StandardOutput.ReadLine() == null)
@@ -45,6 +46,7 @@ namespace FeeCollectionSystem.Tests
 		public void Dispose()
 		{
 			server.Kill();
+			File.Delete(db);
 		}
 	}
 
