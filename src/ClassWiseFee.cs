@@ -80,14 +80,13 @@ namespace FeeCollectionSystem
 
 		private void SUBMIT_Click(object sender, EventArgs e)
 		{
-			// Row i is written to class i+1, so this relies on the grid rows being in class order
-			// 1 to 10 as seeded.
+			// Each row is written to the class in its own column 0, whatever order the rows come in.
 			for (int i = 0; i < dataGridView1.Rows.Count; i++)
 			{
-				// Column 1 is the computer fee and column 2 the other fee; a blank or non-numeric
-				// cell throws here.
-				cmd2 = "update feemaster set totalcompfee=" + Convert.ToInt32(dataGridView1.Rows[i].Cells[1].Value.ToString()) + ",totalvnfee=" + Convert.ToInt32(dataGridView1.Rows[i].Cells[2].Value.ToString()) + " where class='" + (i + 1) + "'";
+				// Column 1 is the computer fee and column 2 the other fee; a blank cell is saved as 0.
+				cmd2 = "update feemaster set totalcompfee=" + Convert.ToInt32(dataGridView1.Rows[i].Cells[1].Value is DBNull ? 0 : dataGridView1.Rows[i].Cells[1].Value) + ",totalvnfee=" + Convert.ToInt32(dataGridView1.Rows[i].Cells[2].Value is DBNull ? 0 : dataGridView1.Rows[i].Cells[2].Value) + " where class=@class";
 				cm1 = new SqlCommand(cmd2, scon);
+				cm1.Parameters.AddWithValue("@class", dataGridView1.Rows[i].Cells[0].Value);
 				scon.Open();
 				cm1.ExecuteNonQuery();
 				scon.Close();

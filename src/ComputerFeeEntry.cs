@@ -102,9 +102,9 @@ namespace FeeCollectionSystem
             sdap = new SqlDataAdapter(cmd2, scon);
             sdap.SelectCommand.Parameters.AddWithValue("@class", comboBox1.SelectedItem.ToString());
             sdap.Fill(ds);
-            // Reads the first row only. If feemaster has no row for the class, Rows[0] throws, and
-            // nothing in this handler catches it.
-            textBox1.Text = ds.Tables[0].Rows[0].ItemArray[0].ToString();
+            // Reads the first row only. A class with no feemaster row has no fee yet, shown as 0,
+            // as ClassWiseFee seeds it.
+            textBox1.Text = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0].ItemArray[0].ToString() : "0";
         }
 
         private void ComputerFeeEntry_Load(object sender, EventArgs e)
@@ -123,8 +123,8 @@ namespace FeeCollectionSystem
         {
             try
             {
-                // With nothing selected, SelectedItem is null and ToString throws. The catch below
-                // turns that into the "select Class and Division" message.
+                // With nothing selected, SelectedItem is null and ToString throws. The first catch
+                // below turns that into the "select Class and Division" message.
                 if (comboBox1.SelectedItem.ToString() == "" || comboBox2.SelectedItem.ToString() == "")
                 {
                     
@@ -154,9 +154,13 @@ namespace FeeCollectionSystem
                     }
                 }
             }
-            catch(Exception ex)
+            catch(NullReferenceException)
             {
                 MessageBox.Show("Please select Class and Division.");
+            }
+            catch(Exception ex)
+            {
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -299,15 +303,22 @@ namespace FeeCollectionSystem
                                 cmd2 = "update compdetail set receiptno=@receiptno,date=@date,paidfee=@paidfee where rollno=@rollno and class=@class and division=@division and records=@records";
                                 cm1 = new SqlCommand(cmd2, scon);
                                 cm1.Parameters.AddWithValue("@receiptno", dataGridView1.Rows[j].Cells[4].Value.ToString());
-                                cm1.Parameters.AddWithValue("@date", dataGridView1.Rows[j].Cells[5].Value.ToString());
+                                // Each record takes its own row's date, or null where that row has none.
+                                cm1.Parameters.AddWithValue("@date", dataGridView1.Rows[j].Cells[5].Value.ToString() == "" ? (object)DBNull.Value : dataGridView1.Rows[j].Cells[5].Value.ToString());
                                 cm1.Parameters.AddWithValue("@paidfee", dataGridView1.Rows[j].Cells[6].Value.ToString());
                                 cm1.Parameters.AddWithValue("@rollno", i);
                                 cm1.Parameters.AddWithValue("@class", comboBox1.SelectedItem.ToString());
                                 cm1.Parameters.AddWithValue("@division", comboBox2.SelectedItem.ToString());
                                 cm1.Parameters.AddWithValue("@records", dataGridView1.Rows[j].Cells[7].Value.ToString());
                                 scon.Open();
-                                cm1.ExecuteNonQuery();
-                                scon.Close();
+                                try
+                                {
+                                    cm1.ExecuteNonQuery();
+                                }
+                                finally
+                                {
+                                    scon.Close();
+                                }
                                 fp = fp + Convert.ToInt32(dataGridView1.Rows[j].Cells[6].Value.ToString());
                                 // The balance is the fee minus the running total paid. For
                                 // example, fee 3000 with payments 1000 and 500 gives paid 1500 and
@@ -345,8 +356,14 @@ namespace FeeCollectionSystem
                             cm1.Parameters.AddWithValue("@class", comboBox1.SelectedItem.ToString());
                             cm1.Parameters.AddWithValue("@division", comboBox2.SelectedItem.ToString());
                             scon.Open();
-                            cm1.ExecuteNonQuery();
-                            scon.Close();
+                            try
+                            {
+                                cm1.ExecuteNonQuery();
+                            }
+                            finally
+                            {
+                                scon.Close();
+                            }
                             fp = fp + Convert.ToInt32(dataGridView1.Rows[j].Cells[6].Value.ToString());
                             b = tf - fp;
                         
@@ -380,18 +397,25 @@ namespace FeeCollectionSystem
                         {
                             for (int ro = 0; ro < ds.Tables[0].Rows.Count; ro++)
                             {
-                                // Same as the dated branch, but the date column is set to null.
-                                cmd2 = "update compdetail set receiptno=@receiptno,date=null,paidfee=@paidfee where rollno=@rollno and class=@class and division=@division and records=@records";
+                                // Same as the dated branch: each record takes its own row's date, or null.
+                                cmd2 = "update compdetail set receiptno=@receiptno,date=@date,paidfee=@paidfee where rollno=@rollno and class=@class and division=@division and records=@records";
                                 cm1 = new SqlCommand(cmd2, scon);
                                 cm1.Parameters.AddWithValue("@receiptno", dataGridView1.Rows[j].Cells[4].Value.ToString());
+                                cm1.Parameters.AddWithValue("@date", dataGridView1.Rows[j].Cells[5].Value.ToString() == "" ? (object)DBNull.Value : dataGridView1.Rows[j].Cells[5].Value.ToString());
                                 cm1.Parameters.AddWithValue("@paidfee", dataGridView1.Rows[j].Cells[6].Value.ToString());
                                 cm1.Parameters.AddWithValue("@rollno", i);
                                 cm1.Parameters.AddWithValue("@class", comboBox1.SelectedItem.ToString());
                                 cm1.Parameters.AddWithValue("@division", comboBox2.SelectedItem.ToString());
                                 cm1.Parameters.AddWithValue("@records", dataGridView1.Rows[j].Cells[7].Value.ToString());
                                 scon.Open();
-                                cm1.ExecuteNonQuery();
-                                scon.Close();
+                                try
+                                {
+                                    cm1.ExecuteNonQuery();
+                                }
+                                finally
+                                {
+                                    scon.Close();
+                                }
                                 fp = fp + Convert.ToInt32(dataGridView1.Rows[j].Cells[6].Value.ToString());
                                 b = tf - fp;
                                 j++;
@@ -420,8 +444,14 @@ namespace FeeCollectionSystem
                             cm1.Parameters.AddWithValue("@class", comboBox1.SelectedItem.ToString());
                             cm1.Parameters.AddWithValue("@division", comboBox2.SelectedItem.ToString());
                             scon.Open();
-                            cm1.ExecuteNonQuery();
-                            scon.Close();
+                            try
+                            {
+                                cm1.ExecuteNonQuery();
+                            }
+                            finally
+                            {
+                                scon.Close();
+                            }
                             fp = fp + Convert.ToInt32(dataGridView1.Rows[j].Cells[6].Value.ToString());
                             b = tf - fp;
                             
@@ -561,10 +591,10 @@ namespace FeeCollectionSystem
         }
 
         /// <summary>
-        /// Runs each time the form gains focus. It rebuilds the class list and clears the division
-        /// list and fee box, so an earlier selection is always dropped.
+        /// Runs each time the form is shown or hidden, not when it only regains focus. It rebuilds
+        /// the class list and clears the division list and fee box, so each showing starts afresh.
         /// </summary>
-        private void ComputerFeeEntry_Activated(object sender, EventArgs e)
+        private void ComputerFeeEntry_VisibleChanged(object sender, EventArgs e)
         {
             comboBox1.Items.Clear();
             comboBox2.Items.Clear();
@@ -845,7 +875,7 @@ namespace FeeCollectionSystem
             this.Name = "ComputerFeeEntry";
             this.Text = "ComputerFeeEntry";
             this.Load += new EventHandler(this.ComputerFeeEntry_Load);
-            this.Activated += new EventHandler(this.ComputerFeeEntry_Activated);
+            this.VisibleChanged += new EventHandler(this.ComputerFeeEntry_VisibleChanged);
             this.FormClosing += new FormClosingEventHandler(this.ComputerFeeEntry_FormClosing);
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();

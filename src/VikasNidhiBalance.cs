@@ -62,7 +62,7 @@ namespace FeeCollectionSystem
 			try
 			{
 				// SelectedItem is null until the user picks a value, so ToString throws here and
-				// the catch below shows the prompt instead.
+				// the first catch below shows the prompt instead.
 				if (!(comboBox1.SelectedItem.ToString() == "") && !(comboBox2.SelectedItem.ToString() == ""))
 				{
 					ds = new DataSet();
@@ -86,9 +86,13 @@ namespace FeeCollectionSystem
 					}
 				}
 			}
-			catch (Exception)
+			catch (NullReferenceException)
 			{
 				MessageBox.Show("Please select Class and Division.");
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
 			}
 		}
 
@@ -168,10 +172,11 @@ namespace FeeCollectionSystem
 		}
 
 		/// <summary>
-		/// Runs on every activation and refills classes 1–10 after clearing, so the list never
-		/// doubles up and the division list stays empty until a class is picked again.
+		/// Runs each time the form is shown or hidden, not when it only regains focus, and refills
+		/// classes 1–10 after clearing, so the list never doubles up and the division list stays
+		/// empty until a class is picked again.
 		/// </summary>
-		private void VikasNidhiBalance_Activated(object sender, EventArgs e)
+		private void VikasNidhiBalance_VisibleChanged(object sender, EventArgs e)
 		{
 			comboBox1.Items.Clear();
 			comboBox2.Items.Clear();
@@ -303,7 +308,7 @@ namespace FeeCollectionSystem
 			Name = "VikasNidhiBalance";
 			Text = "VikasNidhiBalance";
 			Load += new EventHandler(VikasNidhiBalance_Load);
-			Activated += new EventHandler(VikasNidhiBalance_Activated);
+			VisibleChanged += new EventHandler(VikasNidhiBalance_VisibleChanged);
 			FormClosing += new FormClosingEventHandler(VikasNidhiBalance_FormClosing);
 			panel2.ResumeLayout(false);
 			((ISupportInitialize)dataGridView1).EndInit();

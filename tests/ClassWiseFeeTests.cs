@@ -30,6 +30,18 @@ namespace FeeCollectionSystem.Tests
 		}
 
 		[Fact]
+		public void SubmitWritesEachRowToItsOwnClassAndABlankFeeAsZero()
+		{
+			Sql("delete from feemaster; insert into feemaster values ('1',null,0); insert into feemaster values ('10',0,0); insert into feemaster values ('2',0,0)");
+			Form form = Open("classWiseFeeToolStripMenuItem", "ClassWiseFee");
+			Type(Find<DataGridView>(form, "dataGridView1"), 1, "totalcompfee", "5000");
+			Click(form, "SUBMIT");
+
+			Assert.Equal("Record has updated", Messages.Last());
+			Assert.Equal(new[] { "1|0|0", "10|5000|0", "2|0|0" }, Sql("select * from feemaster"));
+		}
+
+		[Fact]
 		public void RefusesANonNumericOrNegativeFee()
 		{
 			Form form;

@@ -1,4 +1,7 @@
+using System;
+using System.Data.SqlClient;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -55,6 +58,49 @@ namespace FeeCollectionSystem.Tests
 		}
 
 		[Fact]
+		public void SubmitKeepsEachRecordsOwnDateOrNone()
+		{
+			Seed("8", "B");
+			Form form = Choose(8, 1);
+			Type(Show(form), 0, "date", "12/04/2026");
+			Click(form, "SUBMIT");
+			Assert.Equal(new[] { "2" }, Sql("select records from compdetail where class=@p0 and division=@p1 and rollno=1 and date is null", "8", "B"));
+
+			Sql("update compdetail set date=null where class=@p0", "8");
+			Type(Show(form), 1, "date", "12/05/2026");
+			Click(form, "SUBMIT");
+			Assert.Equal(new[] { "1" }, Sql("select records from compdetail where class=@p0 and division=@p1 and rollno=1 and date is null", "8", "B"));
+		}
+
+		[Fact]
+		public void SubmitRefusedByTheDatabaseCanBeTriedAgain()
+		{
+			Seed("8", "C");
+			Form form = Choose(8, 2);
+			DataGridView grid = Show(form);
+			Type(grid, 2, "receiptno", new string('R', 21));
+			Assert.Throws<SqlException>(() => Click(form, "SUBMIT"));
+
+			grid = Show(form);
+			Type(grid, 2, "receiptno", "R2");
+			Click(form, "SUBMIT");
+			Assert.Equal(new[] { "R2" }, Sql("select receiptno from compdetail where class=@p0 and division=@p1 and rollno=2", "8", "C"));
+		}
+
+		[Fact]
+		public void RegainingFocusKeepsTheChoiceWhileTheGridIsShown()
+		{
+			Seed("7", "E");
+			Form form = Choose(7, 4);
+			DataGridView grid = Show(form);
+			typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
+			grid.CurrentCell = grid.Rows[2].Cells[0];
+			Click(form, "AddNewRow");
+
+			Assert.Equal(new[] { "1|1", "1|2", "2|1", "2|2" }, Sql("select rollno,records from compdetail where class=@p0 and division=@p1 order by rollno,records", "7", "E"));
+		}
+
+		[Fact]
 		public void AddNewRecordGivesTheCurrentStudentTheNextRecord()
 		{
 			Seed("7", "C");
@@ -79,6 +125,13 @@ namespace FeeCollectionSystem.Tests
 			Assert.Equal(new[] { "One Record is deleted successfully" }, Messages);
 			Assert.Equal(new[] { "1|1", "2|1" }, Sql("select rollno,records from compdetail where class=@p0 and division=@p1 order by rollno,records", "7", "D"));
 			Assert.Equal(2, grid.Rows.Count);
+		}
+
+		[Fact]
+		public void AClassWithNoFeeYetShowsAFeeOfZero()
+		{
+			Sql("delete from feemaster where class=@p0", "10");
+			Assert.Equal("0", Find<TextBox>(Choose(10, 0), "textBox1").Text);
 		}
 
 		[Fact]

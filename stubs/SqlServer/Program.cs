@@ -1,7 +1,8 @@
 // Stand-in for SQL Server, which can't be had on these machines. It speaks only the part of TDS 7.4
 // (public MS-TDS specification) that System.Data.SqlClient sends to FeeCollectionSystem: PRELOGIN
 // without encryption, LOGIN7 (any login is accepted), SQL batches and sp_executesql calls with
-// nvarchar and int parameters. Every statement runs in SQLite; nothing is answered from here.
+// nvarchar and int parameters. Every statement runs in SQLite; nothing is answered from here. Text
+// longer than a varchar(n) column is refused, as SQL Server refuses it.
 // Usage: SqlServer <port> <database file> <schema.sql>; a missing database file is created from the
 // schema.
 using System;
@@ -11,6 +12,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Microsoft.Data.Sqlite;
 
@@ -27,6 +29,28 @@ class Program
 				SqliteCommand cmd = db.CreateCommand();
 				cmd.CommandText = File.ReadAllText(args[2]);
 				cmd.ExecuteNonQuery();
+				// SQL Server refuses text longer than a column's varchar(n), where SQLite would keep it.
+				cmd.CommandText = "select m.name, p.name, p.type from sqlite_master m, pragma_table_info(m.name) p where m.type = 'table'";
+				List<string> triggers = new List<string>();
+				using (SqliteDataReader r = cmd.ExecuteReader())
+				{
+					while (r.Read())
+					{
+						Match n = Regex.Match(r.GetString(2), @"char\((\d+)\)", RegexOptions.IgnoreCase);
+						if (n.Success)
+						{
+							foreach (string op in new[] { "insert", "update of " + r.GetString(1) })
+							{
+								triggers.Add("create trigger \"" + r.GetString(0) + "." + r.GetString(1) + " " + op.Substring(0, 6) + "\" before " + op + " on " + r.GetString(0) + " when length(new." + r.GetString(1) + ") > " + n.Groups[1].Value + " begin select raise(abort, 'String or binary data would be truncated.'); end");
+							}
+						}
+					}
+				}
+				foreach (string trigger in triggers)
+				{
+					cmd.CommandText = trigger;
+					cmd.ExecuteNonQuery();
+				}
 			}
 		}
 		TcpListener listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
