@@ -125,33 +125,33 @@ namespace FeeCollectionSystem
 			if (comboBox1.SelectedIndex == 1 || comboBox1.SelectedIndex == 2 || comboBox1.SelectedIndex == 3)
 			{
 				comboBox2.Items.Clear();
-				for (char c2 = 'A'; c2 < 'E'; c2++)
+				for (char c = 'A'; c < 'E'; c++)
 				{
-					comboBox2.Items.Add(c2);
+					comboBox2.Items.Add(c);
 				}
 			}
 			if (comboBox1.SelectedIndex == 4)
 			{
 				comboBox2.Items.Clear();
-				for (char c3 = 'A'; c3 < 'F'; c3++)
+				for (char c = 'A'; c < 'F'; c++)
 				{
-					comboBox2.Items.Add(c3);
+					comboBox2.Items.Add(c);
 				}
 			}
 			if (comboBox1.SelectedIndex == 5 || comboBox1.SelectedIndex == 6)
 			{
 				comboBox2.Items.Clear();
-				for (char c4 = 'A'; c4 < 'G'; c4++)
+				for (char c = 'A'; c < 'G'; c++)
 				{
-					comboBox2.Items.Add(c4);
+					comboBox2.Items.Add(c);
 				}
 			}
 			if (comboBox1.SelectedIndex == 7 || comboBox1.SelectedIndex == 8 || comboBox1.SelectedIndex == 9)
 			{
 				comboBox2.Items.Clear();
-				for (char c5 = 'A'; c5 < 'I'; c5++)
+				for (char c = 'A'; c < 'I'; c++)
 				{
-					comboBox2.Items.Add(c5);
+					comboBox2.Items.Add(c);
 				}
 			}
 		}
