@@ -35,17 +35,17 @@ namespace FeeCollectionSystem
 		{
 			// Throws if SelectionCriteria is not open or lacks these controls; this form depends
 			// on that form staying open.
-			string text = Application.OpenForms["SelectionCriteria"].Controls["comboBox1"].Text;
-			string text2 = Application.OpenForms["SelectionCriteria"].Controls["comboBox2"].Text;
-			string text3 = Application.OpenForms["SelectionCriteria"].Controls["comboBox4"].Text;
+			string selectedClass = Application.OpenForms["SelectionCriteria"].Controls["comboBox1"].Text;
+			string selectedDivision = Application.OpenForms["SelectionCriteria"].Controls["comboBox2"].Text;
+			string selectedBalance = Application.OpenForms["SelectionCriteria"].Controls["comboBox4"].Text;
 			// "All" shows every student, "Nil" only balance=0 and ">0" only those still owing; any
 			// other value leaves the viewer empty.
-			if (text3 == "All")
+			if (selectedBalance == "All")
 			{
 				scon.Open();
 				sdap = new SqlDataAdapter("select * from compbalance where class=@class and division=@division order by class,division,rollno", scon);
-				sdap.SelectCommand.Parameters.AddWithValue("@class", text);
-				sdap.SelectCommand.Parameters.AddWithValue("@division", text2);
+				sdap.SelectCommand.Parameters.AddWithValue("@class", selectedClass);
+				sdap.SelectCommand.Parameters.AddWithValue("@division", selectedDivision);
 				rd = new ReportDocument();
 				string startupPath = Application.StartupPath;
 				// The .rpt is loaded from the folder above "bin", e.g. "C:\App\bin\Debug" gives
@@ -61,35 +61,35 @@ namespace FeeCollectionSystem
 				crystalReportViewer1.ReportSource = rd;
 				scon.Close();
 			}
-			if (text3 == "Nil")
+			if (selectedBalance == "Nil")
 			{
 				scon.Open();
 				sdap = new SqlDataAdapter("select * from compbalance where class=@class and division=@division and balance=0 order by class,division,rollno", scon);
-				sdap.SelectCommand.Parameters.AddWithValue("@class", text);
-				sdap.SelectCommand.Parameters.AddWithValue("@division", text2);
+				sdap.SelectCommand.Parameters.AddWithValue("@class", selectedClass);
+				sdap.SelectCommand.Parameters.AddWithValue("@division", selectedDivision);
 				rd = new ReportDocument();
-				string startupPath2 = Application.StartupPath;
-				startupPath2 = startupPath2.Substring(0, startupPath2.LastIndexOf("bin"));
-				rd.Load(startupPath2 + "CompReport1.rpt");
-				DataSet1 dataSet2 = new DataSet1();
-				sdap.Fill(dataSet2, "compbalance");
-				rd.SetDataSource(dataSet2);
+				string startupPath = Application.StartupPath;
+				startupPath = startupPath.Substring(0, startupPath.LastIndexOf("bin"));
+				rd.Load(startupPath + "CompReport1.rpt");
+				DataSet1 dataSet = new DataSet1();
+				sdap.Fill(dataSet, "compbalance");
+				rd.SetDataSource(dataSet);
 				crystalReportViewer1.ReportSource = rd;
 				scon.Close();
 			}
-			if (text3 == ">0")
+			if (selectedBalance == ">0")
 			{
 				scon.Open();
 				sdap = new SqlDataAdapter("select * from compbalance where class=@class and division=@division and balance>0 order by class,division,rollno", scon);
-				sdap.SelectCommand.Parameters.AddWithValue("@class", text);
-				sdap.SelectCommand.Parameters.AddWithValue("@division", text2);
+				sdap.SelectCommand.Parameters.AddWithValue("@class", selectedClass);
+				sdap.SelectCommand.Parameters.AddWithValue("@division", selectedDivision);
 				rd = new ReportDocument();
-				string startupPath3 = Application.StartupPath;
-				startupPath3 = startupPath3.Substring(0, startupPath3.LastIndexOf("bin"));
-				rd.Load(startupPath3 + "CompReport1.rpt");
-				DataSet1 dataSet3 = new DataSet1();
-				sdap.Fill(dataSet3, "compbalance");
-				rd.SetDataSource(dataSet3);
+				string startupPath = Application.StartupPath;
+				startupPath = startupPath.Substring(0, startupPath.LastIndexOf("bin"));
+				rd.Load(startupPath + "CompReport1.rpt");
+				DataSet1 dataSet = new DataSet1();
+				sdap.Fill(dataSet, "compbalance");
+				rd.SetDataSource(dataSet);
 				crystalReportViewer1.ReportSource = rd;
 				scon.Close();
 			}
