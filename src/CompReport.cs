@@ -52,7 +52,6 @@ namespace FeeCollectionSystem
 				// "C:\App\", so it works only when run from under a bin folder.
 				startupPath = startupPath.Substring(0, startupPath.LastIndexOf("bin"));
 				rd.Load(startupPath + "CompReport1.rpt");
-				rd.Load(startupPath + "CompReport1.rpt");
 				DataSet1 dataSet = new DataSet1();
 				// The table name must be "compbalance" to match the table the report was designed
 				// against in DataSet1.
